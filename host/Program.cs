@@ -9,6 +9,8 @@ using UnityEngine.UI;
 
 public static partial class Host
 {
+    const float FrameTime = 0.02f;
+
     // The UI buttons with what their events call on pointer down and up.
     static readonly List<(GameObject button, Action down, Action up)> buttons = new List<(GameObject, Action, Action)>();
 
@@ -35,7 +37,7 @@ public static partial class Host
             switch (words.FirstOrDefault())
             {
                 case "wait":
-                    for (int i = (int)Math.Round(Number(1) / 0.02); i > 0; i--) Frame();
+                    for (int i = (int)Math.Round(Number(1) / FrameTime); i > 0; i--) Frame();
                     return;
                 case "show":
                     Show(Named(string.Join(" ", words.Skip(1))));
@@ -72,7 +74,7 @@ public static partial class Host
 
     static void Frame()
     {
-        Engine.Step(0.02f);
+        Engine.Step(FrameTime);
         if (Application.levelToLoad is int level) Load(level);
     }
 
@@ -85,7 +87,7 @@ public static partial class Host
         build();
         Console.WriteLine("Loaded scene " + level);
         // The scene's first frame, where its scripts start, runs before any input reaches it.
-        Engine.Step(0.02f);
+        Engine.Step(FrameTime);
     }
 
     // A button is reached only while it is active in hierarchy and interactable.
