@@ -140,7 +140,7 @@ public class MainMenuScene : MonoBehaviour
     {
        // A fresh menu copy is made each time, and its buttons are then looked up by name, so the
        // names here must match the objects in the prefab.
-       GameObject temp = (GameObject)Instantiate(Mainmenu, Mainmenu.transform.position, Mainmenu.transform.rotation);
+       GameObject temp = Instantiate(Mainmenu, Mainmenu.transform.position, Mainmenu.transform.rotation);
         temp.SetActive(true);
 
         Play = GameObject.Find("Play");

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         public string name;
 
-        public static Object Instantiate(GameObject original, Vector3 position, Quaternion rotation)
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var copy = Copy(original, null);
             copy.name = original.name + "(Clone)";
