@@ -11,11 +11,11 @@ public class ExcuvatorFunctionality : MonoBehaviour
     public GameObject Handlebutton;
     public int TotalTimes;
     public GameObject ExcuvatorBody;
-    int temp;
+    int rounds;
     public bool IsnotReady;
     public bool IsreadyTomove;
     public bool IsreadytoLeft;
-    bool flag;
+    bool parked;
 
     public GameObject ExcuvatorControls;
     public GameObject[] Controls;
@@ -28,7 +28,7 @@ public class ExcuvatorFunctionality : MonoBehaviour
     float ScaleOutSideHeap;
     float ScaleInsideTractorHeap;
     bool ParticleActivated;
-    bool IsCheck;
+    bool IsFinished;
     public bool IsforGameOver;
     public bool IsforShiftcontrol;
 
@@ -50,10 +50,10 @@ public class ExcuvatorFunctionality : MonoBehaviour
         Controls = new GameObject[2];
 
 
-        temp = 0;
+        rounds = 0;
         IsnotReady = true;
         IsreadyTomove = false;
-        flag = false;
+        parked = false;
 
         for (int i = 0; i < ExcuvatorControls.transform.childCount; i++)
         {
@@ -74,16 +74,16 @@ public class ExcuvatorFunctionality : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Only a BoxCollider hit is checked against ExcuvatorParking, and flag makes parking run
+        // Only a BoxCollider hit is checked against ExcuvatorParking, and parked makes parking run
         // once even while the vehicle stays over it.
         if (Physics.Raycast(transform.position, -transform.up, out hit, 20f))
         {
             if (hit.collider.GetType() == typeof(BoxCollider))
             {
-                if (hit.collider.gameObject == ExcuvatorParking && !flag)
+                if (hit.collider.gameObject == ExcuvatorParking && !parked)
                 {
                     ParkedTheVehicle();
-                    flag = true;
+                    parked = true;
                 }
             }
 
@@ -104,11 +104,11 @@ public class ExcuvatorFunctionality : MonoBehaviour
 
         // Check if task is completed
 
-        if (temp == TotalTimes)
+        if (rounds == TotalTimes)
         {
-            // IsCheck makes the finish step run once after temp reaches TotalTimes; without it
+            // IsFinished makes the finish step run once after rounds reaches TotalTimes; without it
             // GameOverMessage and StartSteer would fire every frame.
-            if (!IsCheck)
+            if (!IsFinished)
             {
                 if (IsforGameOver)
                 {
@@ -131,7 +131,7 @@ public class ExcuvatorFunctionality : MonoBehaviour
                 }
             }
 
-            IsCheck = true;
+            IsFinished = true;
         }
 
 
@@ -173,9 +173,9 @@ public class ExcuvatorFunctionality : MonoBehaviour
     }
     public void VehicleHandle()
     {
-        // Digging needs rounds left (temp below TotalTimes) and IsnotReady false; setting
+        // Digging needs rounds left (finished rounds below TotalTimes) and IsnotReady false; setting
         // IsnotReady true then blocks a second press until CompleteRight runs again.
-        if (!(temp >= TotalTimes) && !IsnotReady)
+        if (!(rounds >= TotalTimes) && !IsnotReady)
         {
 
             transform.GetComponent<Animation>().Play("Dig");
@@ -258,8 +258,8 @@ public class ExcuvatorFunctionality : MonoBehaviour
         ParticleActivated = false;
         StartCoroutine(CompleteRight());
 
-        // temp is raised last, so the finish check in Update sees the new count only after the
+        // rounds is raised last, so the finish check in Update sees the new count only after the
         // reset has begun.
-        temp++;
+        rounds++;
     }
 }
