@@ -101,19 +101,19 @@ public class LevelSelectionScript : MonoBehaviour
         CheckIsLocked(Counter);
     }
 
-    void CheckIsLocked(int temp)
+    void CheckIsLocked(int levelIndex)
     {
         // Level index i is playable only when i is less than unlocklevel. Scene i+2 is loaded
         // because scenes 0 and 1 are the main menu and level selection.
-        if(temp < unlocklevel)
+        if(levelIndex < unlocklevel)
         {
-            PlayerPrefs.SetInt("level", temp+2);
+            PlayerPrefs.SetInt("level", levelIndex+2);
             PlayerPrefs.Save();
 
             Debug.Log("Called");
             Loading.SetActive(true);
 
-            Application.LoadLevel(temp + 2);
+            Application.LoadLevel(levelIndex + 2);
 
             
         }

@@ -140,8 +140,8 @@ public class MainMenuScene : MonoBehaviour
     {
        // A fresh menu copy is made each time, and its buttons are then looked up by name, so the
        // names here must match the objects in the prefab.
-       GameObject temp = Instantiate(Mainmenu, Mainmenu.transform.position, Mainmenu.transform.rotation);
-        temp.SetActive(true);
+       GameObject menu = Instantiate(Mainmenu, Mainmenu.transform.position, Mainmenu.transform.rotation);
+        menu.SetActive(true);
 
         Play = GameObject.Find("Play");
         Exit = GameObject.Find("exit");

@@ -144,11 +144,11 @@ public class NewCarController : MonoBehaviour
 
 
 
-    void Applytorque(float temp)
+    void Applytorque(float torque)
     {
-        foreach(WheelCollider wheel in wheel.wheels)
+        foreach(WheelCollider wheelCollider in wheel.wheels)
         {
-            wheel.motorTorque = temp;
+            wheelCollider.motorTorque = torque;
         }
     }
 
